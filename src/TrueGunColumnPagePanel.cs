@@ -1,0 +1,43 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Two column buttons wired to handlers that do nothing yet.
+/// </summary>
+public class TrueGunColumnPagePanel : MonoBehaviour
+{
+    /// <summary>
+    /// 按钮
+    /// </summary>
+    public Button column1, column2;
+
+    // Use this for initialization
+    void Start()
+    {
+        EventTriggerListener.Get(column1.gameObject).SetEventHandle(EnumTouchEventType.OnClick, OnButtonClick);
+        EventTriggerListener.Get(column2.gameObject).SetEventHandle(EnumTouchEventType.OnClick, OnButtonClick);
+    }
+
+    private void OnButtonClick(GameObject go, object _args, params object[] _params)
+    {
+        if (go == column1.gameObject)
+        {
+            SetFirstColumn();
+        }
+
+        if (go == column2.gameObject)
+        {
+            SetSecondColumn();
+        }
+    }
+
+    public void SetFirstColumn()
+    {
+
+    }
+
+    public void SetSecondColumn()
+    {
+
+    }
+}
