@@ -1,0 +1,9 @@
+/// <summary>
+/// 商品编号
+/// </summary>
+public enum ItemIdEnum
+{
+    ShopVideoZuanShi,
+    VIP,
+    futurelibao
+}
