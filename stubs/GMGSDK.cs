@@ -6,8 +6,7 @@ using UnityEngine;
 
 public enum PushType
 {
-    Video,
-    Screen
+    Video
 }
 
 public enum AdPlayResultCode

@@ -65,7 +65,6 @@ namespace UnityEngine
 
     public class AudioClip
     {
-        public string name;
     }
 
     /// <summary>The speaker: the clips it played, in order.</summary>
