@@ -53,7 +53,7 @@ public class MenuScene
         scene.BuildTask();
         Fill(scene.Add<AwardPagePanel>(Panel(EnumUIType.AwardPagePanel)), ("awardsp", 2), ("gunsprite", 12));
         Fill(scene.Add<TurntablePanel>(Panel(EnumUIType.TurntablePanel)));
-        ((TurntablePanel)scene.scripts["TurntablePanel"]).payDiamond = 50;
+        scene.Get<TurntablePanel>().payDiamond = 50;
         Fill(scene.Add<SevensDaySignInPagePanel>(Panel(EnumUIType.SevenDaySignInPagePanel)), ("getGiftBtns", 7));
         Fill(scene.Add<GunStorePagePanel>(Panel(EnumUIType.GunStorePagePanel)));
         Fill(scene.Add<TrueGunColumnPagePanel>(Child("TrueGunColumn", Panel(EnumUIType.GunStorePagePanel).transform)));
