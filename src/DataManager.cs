@@ -251,14 +251,14 @@ public class DataManager : MonoBehaviour
     }
 
     /// <summary>
-    /// 距上次观看超过一天，当天的视频次数从 0 重新计
+    /// 距上次观看超过一天，这个时间对应的视频次数（转盘或奖励关）从 0 重新计
     /// </summary>
     public void JudgeTimeSurpassOneDayInWatchVideo(long lastTicks, int count)
     {
         if (DateTime.Now.Ticks - lastTicks >= TimeSpan.TicksPerDay)
         {
-            curTurntableVideoShowCntConfig = 0;
-            PlayerPrefs.SetInt("WatchVideoGetAwardCount", 0);
+            if (lastTicks == long.Parse(GetLastWatchTimeInTurntable())) curTurntableVideoShowCntConfig = 0;
+            if (lastTicks == long.Parse(GetLastWatchVideoInLevel())) PlayerPrefs.SetInt("WatchVideoGetAwardCount", 0);
         }
     }
 

@@ -159,6 +159,7 @@ public class ChoiceLevelTest : SceneTest
     {
         PlayerPrefs.SetInt("WatchVideoGetAwardCount", count);
         PlayerPrefs.SetString("LastWatchVideoInLevel", DateTime.Now.AddHours(-hoursAgo).Ticks.ToString());
+        PlayerPrefs.SetInt("TurntableVideoCount", 3);
         Open(6, 6);
         Act("ChoiceLevelPanel/chapterBtns[27]");
         Assert.Equal(26, D.curSelectChapterI);
@@ -171,6 +172,7 @@ public class ChoiceLevelTest : SceneTest
         Assert.Equal(1, PlayerPrefs.GetInt("WatchVideoGetAwardCount"));
         long last = long.Parse(PlayerPrefs.GetString("LastWatchVideoInLevel"));
         Assert.Equal(plays, DateTime.Now.Ticks - last < TimeSpan.TicksPerMinute);
+        Assert.Equal(3, D.curTurntableVideoShowCntConfig);
     }
 
     [Fact]

@@ -56,7 +56,7 @@ public class TurntableTest : SceneTest
         Assert.Equal(spins ? EnumUIType.TurntablePanel : EnumUIType.GoldLackPagePanel, Data.uiPanels[^1]);
     }
 
-    // A day after the last watch the day's count starts again.
+    // A day after the last watch the day's count starts again; the reward stage's count stays.
     [Theory]
     [InlineData(true)]
     [InlineData(false)]
@@ -65,6 +65,7 @@ public class TurntableTest : SceneTest
         long last = DateTime.Now.Ticks - (watchedToday ? 1 : TimeSpan.TicksPerDay);
         PlayerPrefs.SetString("LastWatchTimeInTurntable", last.ToString());
         PlayerPrefs.SetInt("Achievement19", 4);
+        PlayerPrefs.SetInt("WatchVideoGetAwardCount", 1);
         Start();
         Data.curTurntableVideoShowCntConfig = Data.TurntableVideoShowCntConfig;
         Act("open:TurntablePanel", "TurntablePanel/videoGetBtn");
@@ -74,6 +75,7 @@ public class TurntableTest : SceneTest
         Assert.Equal(watchedToday ? 4 : 5, PlayerPrefs.GetInt("Achievement19"));
         Assert.Equal(watchedToday ? 3 : 1, Data.curTurntableVideoShowCntConfig);
         Assert.Equal(watchedToday, long.Parse(Data.GetLastWatchTimeInTurntable()) == last);
+        Assert.Equal(1, PlayerPrefs.GetInt("WatchVideoGetAwardCount"));
 
         Act("wait:3");
         Assert.False(Shown(EnumUIType.TextPanel));
