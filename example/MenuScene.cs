@@ -165,7 +165,8 @@ public class MenuScene
 
     /// <summary>
     /// What the player sees: the panel stack (top last), the panels shown, gold and diamonds, the
-    /// loaded game scene if any, and the texts of the top panel and of shown panels off the stack.
+    /// top bar's texts, the intact health icons, the loaded game scene if any, and the objects shown
+    /// and the texts of the top panel and of shown panels off the stack.
     /// </summary>
     public string Describe(string action)
     {
@@ -182,6 +183,9 @@ public class MenuScene
         }
         text.Append("  shown: " + string.Join(", ", shown) + "\n");
         text.Append("  gold: " + DataManager.Instance.GetGoldNum() + "  diamonds: " + DataManager.Instance.GetDiamondNum() + "\n");
+        Text[] bar = Get<TopPanel>().GetComponentsInChildren<Text>(false);
+        text.Append("  top bar: " + string.Join("  ", Array.ConvertAll(bar, t => t.gameObject.name + ": " + t.text)) + "\n");
+        text.Append("  health icons intact: " + Get<BloodManager>().bloodList.FindAll(b => b.activeSelf).Count + " of 8\n");
         string sceneName = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
         if (sceneName != "Menu")
         {
@@ -191,6 +195,15 @@ public class MenuScene
         {
             if (stack.Count > 0 && type == stack[stack.Count - 1] || !stack.Contains(type))
             {
+                List<string> objects = new List<string>();
+                foreach (Transform child in Panel(type).transform)
+                {
+                    if (child.gameObject.activeSelf)
+                    {
+                        objects.Add(child.gameObject.name);
+                    }
+                }
+                text.Append("    " + type + " shows: " + string.Join(", ", objects) + "\n");
                 foreach (Text t in Panel(type).transform.GetComponentsInChildren<Text>(false))
                 {
                     string path = t.transform.parent == Panel(type).transform ? "" : t.transform.parent.gameObject.name + "/";
