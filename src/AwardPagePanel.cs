@@ -24,7 +24,12 @@ public class AwardPagePanel : MonoBehaviour {
     public GameObject FutureGift;
     public GameObject GhostGift;
     public bool IsFormChoiceLevel;
+    private Vector3 awardImgPos;
 
+    void Awake()
+    {
+        awardImgPos = awardImg.transform.localPosition;
+    }
 
 	// Use this for initialization
 	void Start ()
@@ -45,6 +50,17 @@ public class AwardPagePanel : MonoBehaviour {
     /// </summary>
     private void OnEnable()
     {
+        // Each opening starts from the plain image at its scene position; the cases below change
+        // only what their award shows.
+        awardImg.gameObject.SetActive(true);
+        awardImg.transform.localPosition = awardImgPos;
+        goldAndDiamond.SetActive(false);
+        sorry.SetActive(false);
+        m500Gift.SetActive(false);
+        JuckmenGift.SetActive(false);
+        FireGift.SetActive(false);
+        FutureGift.SetActive(false);
+        GhostGift.SetActive(false);
         switch (DataManager.Instance.awardtype)
         {
             case AwardType.BuyDiamond:

@@ -37,6 +37,10 @@ public class AwardPageTest : SceneTest
         Assert.True(Shown(EnumUIType.SelectGunPanel));
         Assert.Equal(new[] { EnumUIType.PanelMain, EnumUIType.SelectGunPanel }, D.uiPanels);
         Assert.Equal((1200, 80), (D.GetGoldNum(), D.GetDiamondNum()));
+
+        Award(AwardType.BuyGold);
+        Assert.True(page.awardImg.gameObject.activeSelf);
+        Assert.False(page.goldAndDiamond.activeSelf);
     }
 
     [Theory]
@@ -64,13 +68,18 @@ public class AwardPageTest : SceneTest
     [InlineData(AwardType.firegift, "FireGift")]
     [InlineData(AwardType.futuregift, "FutureGift")]
     [InlineData(AwardType.ghostgift, "GhostGift")]
-    public void NoneShowsSorryAndAGiftShowsItsPackWithoutCredit(AwardType type, string shown)
+    public void NoneShowsSorryAndAGiftShowsItsPackWithoutCreditUntilTheNextAward(AwardType type, string shown)
     {
         Start();
         Award(type);
         Assert.True(((GameObject)typeof(AwardPagePanel).GetField(shown).GetValue(page)).activeSelf);
         Assert.False(page.awardImg.gameObject.activeSelf);
         Assert.Equal((0, 0), (D.GetGoldNum(), D.GetDiamondNum()));
+
+        Act("AwardPagePanel/doneBtn");
+        Award(AwardType.BuyDiamond);
+        Assert.False(((GameObject)typeof(AwardPagePanel).GetField(shown).GetValue(page)).activeSelf);
+        Assert.True(page.awardImg.gameObject.activeSelf);
     }
 
     [Theory]
