@@ -406,13 +406,18 @@ public class SelecetGunPanel : MonoBehaviour
             {
                 return;
             }
-            int gunCache = DataManager.Instance._savePlayers[0].selectGunIs[0];
-            DataManager.Instance._savePlayers[0].selectGunIs[0] = DataManager.Instance._savePlayers[0].selectGunIs[1];
-            DataManager.Instance._savePlayers[0].selectGunIs[1] = gunCache;
-
-            int gunCache2 = DataManager.Instance._savePlayers[1].selectGunIs[0];
-            DataManager.Instance._savePlayers[1].selectGunIs[0] = DataManager.Instance._savePlayers[1].selectGunIs[1];
-            DataManager.Instance._savePlayers[1].selectGunIs[1] = gunCache2;
+            if (DataManager.Instance.RoleIndex == 0)
+            {
+                int gunCache = DataManager.Instance._savePlayers[0].selectGunIs[0];
+                DataManager.Instance._savePlayers[0].selectGunIs[0] = DataManager.Instance._savePlayers[0].selectGunIs[1];
+                DataManager.Instance._savePlayers[0].selectGunIs[1] = gunCache;
+            }
+            else
+            {
+                int gunCache2 = DataManager.Instance._savePlayers[1].selectGunIs[0];
+                DataManager.Instance._savePlayers[1].selectGunIs[0] = DataManager.Instance._savePlayers[1].selectGunIs[1];
+                DataManager.Instance._savePlayers[1].selectGunIs[1] = gunCache2;
+            }
             SetShowGun();
         }
         if (go.Equals(GunsBtn.gameObject))

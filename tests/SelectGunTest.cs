@@ -51,6 +51,7 @@ public class SelectGunTest : SceneTest
         Act("SelecetGunPanel/changeBtn");
         SelecetGunPanel p = scene.Get<SelecetGunPanel>();
         Assert.Equal(new[] { 3, 0 }, Data._savePlayers[0].selectGunIs);
+        Assert.Equal(new[] { 0, -1 }, Data._savePlayers[1].selectGunIs);
         Assert.Same(p.guns[3].gunSprite, p.gunImg1.sprite);
         Assert.Same(p.guns[0].gunSprite, p.gunImg2.sprite);
     }
