@@ -65,17 +65,17 @@ public class TaskPanel : MonoBehaviour
     //---开始
     void Start()
     {
-        // The check uses day of month only, so the same date a month later does not reroll; a
-        // fresh install reads 0 and always rerolls.
-        if (PlayerPrefs.GetInt("TaskDay") != DateTime.Now.Day)   //---是否是一天
+        // The check uses the day's number counted from year 1, so every new date rerolls; a fresh
+        // install reads 0 and always rerolls.
+        if (PlayerPrefs.GetInt("TaskDay") != DateTime.Today.Subtract(DateTime.MinValue).Days)   //---是否是一天
         {
             // The day is saved before rerolling, so a crash partway through leaves today's tasks
             // half set until tomorrow.
-            PlayerPrefs.SetInt("TaskDay", DateTime.Now.Day);
+            PlayerPrefs.SetInt("TaskDay", DateTime.Today.Subtract(DateTime.MinValue).Days);
             ResetTask();
 
-            // Diamond and gold totals are snapshotted here; progress shown later is the current
-            // total minus this snapshot, e.g. 120 now minus 100 at reset is 20.
+            // Diamond and gold totals are snapshotted here; progress shown later is this snapshot
+            // minus the current total, the amount spent, e.g. 100 at reset minus 80 now is 20.
             PlayerPrefs.SetInt("Task4", PlayerPrefs.GetInt("DiamondNum"));
             PlayerPrefs.SetInt("Task5", PlayerPrefs.GetInt("GoldNum"));
 
@@ -168,15 +168,17 @@ public class TaskPanel : MonoBehaviour
                     break;
                 case 3:
                     TXTMission[1].text = PlayerPrefs.GetInt("Task4Num").ToString();
-                    TXTCompleteMission[1].text = (PlayerPrefs.GetInt("DiamondNum") - PlayerPrefs.GetInt("Task4")).ToString();
+                    TXTCompleteMission[1].text = (PlayerPrefs.GetInt("Task4") - PlayerPrefs.GetInt("DiamondNum")).ToString();
                     break;
                 case 4:
                     TXTMission[2].text = PlayerPrefs.GetInt("Task5Num").ToString();
-                    TXTCompleteMission[2].text = (PlayerPrefs.GetInt("GoldNum") - PlayerPrefs.GetInt("Task5")).ToString();
+                    TXTCompleteMission[2].text = (PlayerPrefs.GetInt("Task5") - PlayerPrefs.GetInt("GoldNum")).ToString();
                     break;
                 case 5:
                     TXTMission[3].text = PlayerPrefs.GetInt("Task6Num").ToString();
                     TXTCompleteMission[3].text = PlayerPrefs.GetInt("Task6").ToString();
+                    RandomPoint.text = (1 + PlayerPrefs.GetInt("MissionPoint")).ToString();
+                    pointTimes.text = PlayerPrefs.GetInt("Task6Num").ToString();
                     break;
                 case 9:
                     TXTMission[4].text = PlayerPrefs.GetInt("Task10Num").ToString();
@@ -239,9 +241,9 @@ public class TaskPanel : MonoBehaviour
         TXTMission[0].text = PlayerPrefs.GetInt("Task1Num").ToString();
         TXTCompleteMission[0].text = PlayerPrefs.GetInt("Task1").ToString();
         TXTMission[1].text = PlayerPrefs.GetInt("Task4Num").ToString();
-        TXTCompleteMission[1].text = (PlayerPrefs.GetInt("DiamondNum") - PlayerPrefs.GetInt("Task4")).ToString();
+        TXTCompleteMission[1].text = (PlayerPrefs.GetInt("Task4") - PlayerPrefs.GetInt("DiamondNum")).ToString();
         TXTMission[2].text = PlayerPrefs.GetInt("Task5Num").ToString();
-        TXTCompleteMission[2].text = (PlayerPrefs.GetInt("GoldNum") - PlayerPrefs.GetInt("Task5")).ToString();
+        TXTCompleteMission[2].text = (PlayerPrefs.GetInt("Task5") - PlayerPrefs.GetInt("GoldNum")).ToString();
         TXTMission[3].text = PlayerPrefs.GetInt("Task6Num").ToString();
         TXTCompleteMission[3].text = PlayerPrefs.GetInt("Task6").ToString();
         TXTMission[4].text = PlayerPrefs.GetInt("Task10Num").ToString();
@@ -262,14 +264,14 @@ public class TaskPanel : MonoBehaviour
         {
             Debug.Log("任务3完成");
         }
-        // Spending is measured as the rise since the snapshot; zero never counts as done.
-        if (((PlayerPrefs.GetInt("DiamondNum") - PlayerPrefs.GetInt("Task4")) >= PlayerPrefs.GetInt("Task4Num"))
-            && ((PlayerPrefs.GetInt("DiamondNum") - PlayerPrefs.GetInt("Task4")) != 0))
+        // Spending is measured as the drop since the snapshot; zero never counts as done.
+        if (((PlayerPrefs.GetInt("Task4") - PlayerPrefs.GetInt("DiamondNum")) >= PlayerPrefs.GetInt("Task4Num"))
+            && ((PlayerPrefs.GetInt("Task4") - PlayerPrefs.GetInt("DiamondNum")) != 0))
         {
             Debug.Log("任务4完成");
         }
-        if (((PlayerPrefs.GetInt("GoldNum") - PlayerPrefs.GetInt("Task5")) >= PlayerPrefs.GetInt("Task5Num"))
-            && ((PlayerPrefs.GetInt("GoldNum") - PlayerPrefs.GetInt("Task5")) != 0))
+        if (((PlayerPrefs.GetInt("Task5") - PlayerPrefs.GetInt("GoldNum")) >= PlayerPrefs.GetInt("Task5Num"))
+            && ((PlayerPrefs.GetInt("Task5") - PlayerPrefs.GetInt("GoldNum")) != 0))
         {
             Debug.Log("任务5完成");
         }

@@ -6,9 +6,10 @@ using Xunit;
 public class TaskPanelTest : SceneTest
 {
     static readonly int[] Counted = { 0, 3, 4, 5, 9, 10 };
+    static readonly int Today = DateTime.Today.Subtract(DateTime.MinValue).Days;
 
     [Fact]
-    public void NewDayDrawsFiveTasksShowsThemNumberedAndCountsTheRise()
+    public void NewDayDrawsFiveTasksShowsThemNumberedAndCountsTheSpending()
     {
         PlayerPrefs.SetInt("GoldNum", 100);
         PlayerPrefs.SetInt("DiamondNum", 20);
@@ -27,11 +28,11 @@ public class TaskPanelTest : SceneTest
         {
             Assert.NotEqual("0", p.TXTMission[Array.IndexOf(Counted, id)].text);
         }
-        Assert.Equal(DateTime.Now.Day, PlayerPrefs.GetInt("TaskDay"));
+        Assert.Equal(Today, PlayerPrefs.GetInt("TaskDay"));
         Assert.Equal(0, PlayerPrefs.GetInt("Task1"));
 
-        DataManager.Instance.SetDiamondNum(25);
-        DataManager.Instance.SetGoleNum(150);
+        DataManager.Instance.SetDiamondNum(15);
+        DataManager.Instance.SetGoleNum(50);
         Act("wait:0.1");
         Assert.Equal("5", p.TXTCompleteMission[1].text);
         Assert.Equal("50", p.TXTCompleteMission[2].text);
@@ -44,14 +45,16 @@ public class TaskPanelTest : SceneTest
     public void SameDayShowsTheSavedTasksAgain()
     {
         int[] saved = { 9, 1, 5, 7, 3 };
-        PlayerPrefs.SetInt("TaskDay", DateTime.Now.Day);
+        PlayerPrefs.SetInt("TaskDay", Today);
         for (int i = 0; i < 5; i++)
         {
             PlayerPrefs.SetInt("DailyTask" + (i + 1), saved[i]);
         }
         PlayerPrefs.SetInt("Task1", 7);
-        PlayerPrefs.SetInt("Task4", 30);
-        PlayerPrefs.SetInt("DiamondNum", 42);
+        PlayerPrefs.SetInt("Task4", 42);
+        PlayerPrefs.SetInt("DiamondNum", 30);
+        PlayerPrefs.SetInt("MissionPoint", 2);
+        PlayerPrefs.SetInt("Task6Num", 5);
         Start();
         Act("open:TaskPanel");
         TaskPanel p = scene.Get<TaskPanel>();
@@ -61,5 +64,6 @@ public class TaskPanelTest : SceneTest
         Assert.Equal(saved, Enumerable.Range(1, 5).Select(i => PlayerPrefs.GetInt("DailyTask" + i)));
         Assert.Equal(7, PlayerPrefs.GetInt("Task1"));
         Assert.Equal("12", p.TXTCompleteMission[1].text);
+        Assert.Equal(("3", "5"), (p.RandomPoint.text, p.pointTimes.text));
     }
 }
