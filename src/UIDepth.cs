@@ -29,6 +29,8 @@ public class UIDepth : MonoBehaviour
             if (panelRTFs[i].GetComponent<GraphicRaycaster>() == null)
             {
                 panelRTFs[i].gameObject.AddComponent<GraphicRaycaster>();
+                // The raycaster brings a canvas along when the panel had none.
+                panelCVS = panelRTFs[i].GetComponent<Canvas>();
             }
             panelCVS.overrideSorting = true;
             // Panel i's canvas gets 2i and its renderers 2i+1, e.g. panel 3 gets 6 and 7, so they

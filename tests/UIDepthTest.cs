@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -16,6 +17,9 @@ public class UIDepthTest : SceneTest
         hidden.SetActive(false);
         Renderer r = hidden.AddComponent<Renderer>();
         MenuScene.Panel(EnumUIType.TextPanel).AddComponent<GraphicRaycaster>();
+        UIDepth depth = scene.Get<UIDepth>();
+        GameObject bare = new GameObject("NoCanvas");
+        depth.panelRTFs = depth.panelRTFs.Append((RectTransform)bare.transform).ToArray();
         scene.Run(MenuScene.AfterAction);
 
         for (int i = 0; i < 21; i++)
@@ -26,6 +30,8 @@ public class UIDepthTest : SceneTest
             Assert.Single(p.transform.GetComponentsInChildren<GraphicRaycaster>(true));
         }
         Assert.Equal(13, r.sortingOrder);
+        Assert.True(bare.GetComponent<Canvas>().overrideSorting);
+        Assert.Equal(42, bare.GetComponent<Canvas>().sortingOrder);
         Renderer[] roles = MenuScene.Panel(EnumUIType.SelectGunPanel).transform.GetComponentsInChildren<Renderer>(true);
         Assert.Equal(2, roles.Length);
         Assert.All(roles, role => Assert.Equal(5, role.sortingOrder));

@@ -51,6 +51,11 @@ namespace UnityEngine
         {
             Component c = (Component)Activator.CreateInstance(type);
             Attach(c);
+            // As in Unity, a GraphicRaycaster needs a Canvas and adds one where the object has none.
+            if (c is UI.GraphicRaycaster && GetComponent<Canvas>() == null)
+            {
+                AddComponent(typeof(Canvas));
+            }
             if (c is MonoBehaviour mb)
             {
                 EngineHost.behaviours.Add(mb);
