@@ -278,16 +278,15 @@ public class ChoiceLevelPanel : MonoBehaviour
             // above are the reward stages.
             if (DataManager.Instance.curSelectChapterI < 26)
             {
-                // The warning appears when the first gun is below gunLv1 and the second gun is
+                // The warning appears when the first gun is missing or below gunLv1 and the second gun is
                 // missing or also below gunLv2; one gun meeting its own requirement is enough to
                 // start the game.
-                if (DataManager.Instance.haveGuns[DataManager.Instance._savePlayers[DataManager.Instance.RoleIndex].selectGunIs[0]].gunLevel <
+                if (DataManager.Instance._savePlayers[DataManager.Instance.RoleIndex].selectGunIs[0] < 0 ||
+                    DataManager.Instance.haveGuns[DataManager.Instance._savePlayers[DataManager.Instance.RoleIndex].selectGunIs[0]].gunLevel <
                     chapterBtns[DataManager.Instance.curSelectChapterI].gameObject.GetComponent<LevelInfo>().gunLv1)
                 {
                     if (DataManager.Instance._savePlayers[DataManager.Instance.RoleIndex].selectGunIs[1] >= 0)
                     {
-                        // This index reads selectGunIs[0] without a negative check, so it relies
-                        // on the first slot always holding a gun.
                         if (DataManager.Instance.haveGuns[DataManager.Instance._savePlayers[DataManager.Instance.RoleIndex].selectGunIs[1]].gunLevel <
                    chapterBtns[DataManager.Instance.curSelectChapterI].gameObject.GetComponent<LevelInfo>().gunLv2 && gunIndex2 >= 0)
                         {

@@ -128,10 +128,12 @@ public class ChoiceLevelTest : SceneTest
     }
 
     [Theory]
-    [InlineData(2, false)]
-    [InlineData(1, true)]
-    public void OneGunAtTheStagesLevelIsEnoughToPlay(int gun2Level, bool warns)
+    [InlineData(0, 2, false)]
+    [InlineData(0, 1, true)]
+    [InlineData(-1, 2, false)]
+    public void OneGunAtTheStagesLevelIsEnoughToPlay(int gun1, int gun2Level, bool warns)
     {
+        PlayerPrefs.SetInt("PlayerGun0_0", gun1);
         PlayerPrefs.SetInt("PlayerGun0_1", 1);
         PlayerPrefs.SetInt("GunLevel1", gun2Level);
         Open(6);
