@@ -130,7 +130,6 @@ public class AchievementPanel : MonoBehaviour {
             {
                 string keyAchievementLevel = "AchievementLevel" + (1+i).ToString();
                 string keyAchieve = "Achievement" + (1+i).ToString();
-                int temp=PlayerPrefs.GetInt(keyAchievementLevel, 0);
                 TargetTxt[i].text = DataManager.Instance.AchievementItems[i][PlayerPrefs.GetInt(keyAchievementLevel, 0)].ToString();
                 // The claim button image is shown once stored progress reaches the current target,
                 // and the displayed progress is capped at that target.
@@ -165,7 +164,6 @@ public class AchievementPanel : MonoBehaviour {
     public void ClickGetReward(int btnIndex)
     {
         string keyAchievementLevel = "AchievementLevel" + (1 + btnIndex).ToString();
-        int temp = PlayerPrefs.GetInt(keyAchievementLevel, 0);
         // Positive values are added to gold. Otherwise the value is subtracted from diamonds, so a
         // negative entry of -5 adds 5 diamonds.
         if (AchievementReward[btnIndex][PlayerPrefs.GetInt(keyAchievementLevel)] > 0)

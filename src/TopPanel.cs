@@ -64,7 +64,6 @@ public class TopPanel : MonoBehaviour
             }
             string achieveLevel = "AchievementLevel" + (1 + i).ToString();
             string achievement = "Achievement" + (1 + i).ToString();
-            int achievementLevelKey = PlayerPrefs.GetInt(achieveLevel, 0);
             // AchievementItems[i] holds per-level thresholds; the saved level picks the one in
             // force, defaulting to the first.
             if (PlayerPrefs.GetInt(achievement) >= DataManager.Instance.AchievementItems[i][PlayerPrefs.GetInt(achieveLevel, 0)])
