@@ -406,18 +406,9 @@ public class SelecetGunPanel : MonoBehaviour
             {
                 return;
             }
-            if (DataManager.Instance.RoleIndex == 0)
-            {
-                int gunCache = DataManager.Instance._savePlayers[0].selectGunIs[0];
-                DataManager.Instance._savePlayers[0].selectGunIs[0] = DataManager.Instance._savePlayers[0].selectGunIs[1];
-                DataManager.Instance._savePlayers[0].selectGunIs[1] = gunCache;
-            }
-            else
-            {
-                int gunCache2 = DataManager.Instance._savePlayers[1].selectGunIs[0];
-                DataManager.Instance._savePlayers[1].selectGunIs[0] = DataManager.Instance._savePlayers[1].selectGunIs[1];
-                DataManager.Instance._savePlayers[1].selectGunIs[1] = gunCache2;
-            }
+            int gunCache = DataManager.Instance._savePlayers[DataManager.Instance.RoleIndex].selectGunIs[0];
+            DataManager.Instance._savePlayers[DataManager.Instance.RoleIndex].selectGunIs[0] = DataManager.Instance._savePlayers[DataManager.Instance.RoleIndex].selectGunIs[1];
+            DataManager.Instance._savePlayers[DataManager.Instance.RoleIndex].selectGunIs[1] = gunCache;
             SetShowGun();
         }
         if (go.Equals(GunsBtn.gameObject))
